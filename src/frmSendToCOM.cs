@@ -48,12 +48,10 @@ namespace SendToCOM
             DialogResult result2;
 
 			int iPort ;
-			// Port is written before the baud text is parsed, so a non-numeric baud rate throws
-			// after the new port is already set.
 			iPort = Convert.ToInt32(cmbPort.Text);
+			int iBaudrate = Convert.ToInt32(cmbBaudrate.Text);
 			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Port",iPort);
-			iPort = Convert.ToInt32(cmbBaudrate.Text);
-			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",iPort);
+			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",iBaudrate);
 
 			result2 = MessageBox.Show("COM Port Changed!\n\r Press 'Yes' to take effect", "Warning !",MessageBoxButtons.YesNo,MessageBoxIcon.Information, MessageBoxDefaultButton.Button1 ); //displays the dialog box 
 
