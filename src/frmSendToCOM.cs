@@ -36,11 +36,13 @@ namespace SendToCOM
 			int iPort= 0;
 			UtilRegistry.GetValue("Drivers\\BuiltIn\\PMSer", "Port",ref iPort);
 			// Items start at "2", so port 2 maps to index 0 and port 5 to index 3; a stored port
-			// below 1 or above 5 makes this setter throw.
-			cmbPort.SelectedIndex = iPort-2;
+			// outside 2..5 leaves the list unselected.
+			if (iPort >= 2 && iPort <= 5)
+				cmbPort.SelectedIndex = iPort-2;
 
-			UtilRegistry.GetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",ref iPort);;
-			cmbBaudrate.Text=iPort.ToString();
+			int iBaudrate= 0;
+			UtilRegistry.GetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",ref iBaudrate);;
+			cmbBaudrate.Text=iBaudrate.ToString();
 		}
 
 		private void btOpenCOM_Click(object sender, System.EventArgs e)
@@ -48,8 +50,12 @@ namespace SendToCOM
             DialogResult result2;
 
 			int iPort ;
-			iPort = Convert.ToInt32(cmbPort.Text);
-			int iBaudrate = Convert.ToInt32(cmbBaudrate.Text);
+			int iBaudrate;
+			if (!int.TryParse(cmbPort.Text, out iPort) || !int.TryParse(cmbBaudrate.Text, out iBaudrate))
+			{
+				MessageBox.Show("Port and Baudrate must be numbers!", "Warning !");
+				return;
+			}
 			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Port",iPort);
 			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",iBaudrate);
 

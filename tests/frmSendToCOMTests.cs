@@ -76,6 +76,11 @@ namespace SendToCOM.Tests
 				Assert.Equal("3", Find(form, "cmbPort").Text);
 				Assert.Equal("38400", Find(form, "cmbBaudrate").Text);
 			}
+			using (frmSendToCOM form = Open(7, 9600))
+			{
+				Assert.Equal("", Find(form, "cmbPort").Text);
+				Assert.Equal("9600", Find(form, "cmbBaudrate").Text);
+			}
 		}
 
 		[Fact]
@@ -103,11 +108,11 @@ namespace SendToCOM.Tests
 		}
 
 		[Fact]
-		public void SetWithBadBaudrateThrowsAndChangesNothing()
+		public void SetWithBadBaudrateWarnsAndChangesNothing()
 		{
 			using (frmSendToCOM form = Open(3, 19200))
 			{
-				Assert.Throws<FormatException>(() => Set(form, "4", "abc", DialogResult.No));
+				Assert.Equal("", Set(form, "4", "abc", DialogResult.OK));
 				Assert.Equal(3, Stored("Port"));
 				Assert.Equal(19200, Stored("Baudrate"));
 			}
