@@ -41,7 +41,7 @@ namespace SendToCOM
 				cmbPort.SelectedIndex = iPort-2;
 
 			int iBaudrate= 0;
-			UtilRegistry.GetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",ref iBaudrate);;
+			UtilRegistry.GetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",ref iBaudrate);
 			cmbBaudrate.Text=iBaudrate.ToString();
 		}
 
