@@ -47,7 +47,7 @@ namespace SendToCOM
 
 		private void btOpenCOM_Click(object sender, System.EventArgs e)
 		{
-            DialogResult result2;
+            DialogResult result;
 
 			int iPort ;
 			int iBaudrate;
@@ -59,9 +59,9 @@ namespace SendToCOM
 			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Port",iPort);
 			UtilRegistry.SetValue("Drivers\\BuiltIn\\PMSer", "Baudrate",iBaudrate);
 
-			result2 = MessageBox.Show("COM Port Changed!\n\r Press 'Yes' to take effect", "Warning !",MessageBoxButtons.YesNo,MessageBoxIcon.Information, MessageBoxDefaultButton.Button1 ); //displays the dialog box 
+			result = MessageBox.Show("COM Port Changed!\n\r Press 'Yes' to take effect", "Warning !",MessageBoxButtons.YesNo,MessageBoxIcon.Information, MessageBoxDefaultButton.Button1 ); //displays the dialog box 
 
-			if (result2 == DialogResult.Yes )
+			if (result == DialogResult.Yes )
 			{
 	            // Saved before the reboot starts so the new values survive the restart.
 	            UtilRegistry.RegSave();
